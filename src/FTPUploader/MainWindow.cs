@@ -142,6 +142,8 @@ namespace FTPUploader
 				if (components != null)	{
 					components.Dispose();
 				}
+				// Mono's NotifyIcon does not join the container it is given, so it is disposed here.
+				tray.Dispose();
 			}
 			base.Dispose(disposing);
 		}
@@ -374,6 +376,7 @@ namespace FTPUploader
 			this.zamknijToolStripMenuItem1.Name = "zamknijToolStripMenuItem1";
 			this.zamknijToolStripMenuItem1.Size = new System.Drawing.Size(151, 22);
 			this.zamknijToolStripMenuItem1.Text = "Pomoc";
+			this.zamknijToolStripMenuItem1.Click += new System.EventHandler(this.PomocToolStripMenuItemClick);
 			// 
 			// zamknijToolStripMenuItem2
 			// 
@@ -493,10 +496,14 @@ namespace FTPUploader
 					Boolean ok = false;
 					for(Int32 i = 0; i < serverList.Count; ++i){
 						capicity = Int64.MaxValue;
-						if(!serverList[server].dontCheckCap)
+						ftpClient = new FtpClient();
+						ftpClient.PassiveMode = true;
+						ftpClient.Connect(-1, serverList[i].serverAdress, 21);
+						ftpClient.Login(-1, serverList[i].login, serverList[i].password);
+						if(!serverList[i].dontCheckCap)
 						{
 							sizeUsed = ServersBase.CalcUsedSpace("/", ftpClient);
-							capicity = (long)(serverList[server].capicity * 1048576) - sizeUsed;
+							capicity = (long)(serverList[i].capicity * 1048576) - sizeUsed;
 						}
 						if(stream.Length <= capicity)
 						{
@@ -517,9 +524,9 @@ namespace FTPUploader
 				Byte[] data = new Byte[stream.Length];
 				stream.Read(data, 0, (int)stream.Length);
 				stream.Close();
-				// The remote name is the part after the last backslash, with spaces replaced by
-				// underscores. For example, C:\a\my file.txt becomes my_file.txt.
-				string name = filePath.Text.Substring(filePath.Text.LastIndexOf('\\')+1);
+				// The remote name is the file's own name, with spaces replaced by underscores. For
+				// example, /home/a/my file.txt becomes my_file.txt.
+				string name = Path.GetFileName(filePath.Text);
 				char[] chars = name.ToCharArray();
 				for(int i=0; i < chars.Length; i++) {
 					if(chars[i] == ' ') chars[i] = '_';

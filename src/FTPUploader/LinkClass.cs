@@ -1,0 +1,8 @@
+namespace FTPUploader
+{
+    public class LinkClass
+    {
+        public string link = "";
+        public string date = "";
+    }
+}
