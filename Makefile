@@ -24,7 +24,7 @@ test: all
 	sleep 1; DISPLAY=$(TEST_DISPLAY) openbox & wm=$$!; \
 	/usr/bin/python3 tests/ftpd.py $(FTP_ROOT) 2>/dev/null & ftpd=$$!; \
 	sleep 2; \
-	DISPLAY=$(TEST_DISPLAY) FTP_ROOT=$(FTP_ROOT) dotnet test FTPUploader.sln --no-build; status=$$?; \
+	DISPLAY=$(TEST_DISPLAY) FTP_ROOT=$(FTP_ROOT) dotnet test FTPUploader.sln --no-build $(TEST_ARGS); status=$$?; \
 	kill $$ftpd $$wm $$xvfb; exit $$status
 
 run: all

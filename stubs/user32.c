@@ -11,23 +11,41 @@
 #include <stdio.h>
 #include <stdlib.h>
 #include <string.h>
+#include <unistd.h>
 
 #define CF_UNICODETEXT 13
 #define CF_HDROP 15
 #define WM_HOTKEY 0x0312
 #define MAX_HOTKEYS 64
 
+static Display *display;
+
 int OpenClipboard(void *owner) { return 1; }
 int EmptyClipboard(void) { return 1; }
 int CloseClipboard(void) { return 1; }
+
+static Display *openDisplay(void);
+static pthread_mutex_t lock = PTHREAD_MUTEX_INITIALIZER;
+
+static Window clipboardOwner(void)
+{
+    Window owner;
+    pthread_mutex_lock(&lock);
+    owner = XGetSelectionOwner(display, XInternAtom(display, "CLIPBOARD", False));
+    pthread_mutex_unlock(&lock);
+    return owner;
+}
 
 /* hMem holds NUL-terminated UTF-16 text; xclip is handed it as UTF-8. */
 void *SetClipboardData(unsigned format, void *hMem)
 {
     const uint16_t *s = hMem;
+    Window before = None;
     FILE *xclip;
     if (format != CF_UNICODETEXT || !hMem)
         return NULL;
+    if (openDisplay())
+        before = clipboardOwner();
     xclip = popen("xclip -selection clipboard -i >/dev/null 2>&1", "w");
     if (!xclip)
         return NULL;
@@ -45,6 +63,9 @@ void *SetClipboardData(unsigned format, void *hMem)
             fprintf(xclip, "%c%c%c%c", 0xF0 | c >> 18, 0x80 | (c >> 12 & 0x3F), 0x80 | (c >> 6 & 0x3F), 0x80 | (c & 0x3F));
     }
     pclose(xclip);
+    /* xclip takes the selection once it is in the background: wait for that, 1 s at most. */
+    for (int i = 0; display && i < 100 && clipboardOwner() == before; i++)
+        usleep(10000);
     return hMem;
 }
 
@@ -108,8 +129,6 @@ void *GetClipboardData(unsigned format)
 /* Hotkeys: grabbed on the root window through a display connection of our own; a thread
  * waits for them and sends hWnd the ClientMessage that Mono's Windows Forms posts as a message. */
 static struct { int id; void *hwnd; KeyCode code; unsigned mods; } hotkeys[MAX_HOTKEYS];
-static Display *display;
-static pthread_mutex_t lock = PTHREAD_MUTEX_INITIALIZER;
 static int (*previousHandler)(Display *, XErrorEvent *);
 static int grabFailed;
 
@@ -154,17 +173,22 @@ static void *waitForHotkeys(void *unused)
 }
 
 /* modifiers: MOD_ALT 1, MOD_CONTROL 2, MOD_SHIFT 4; vk: a letter's or digit's code is its ASCII capital. */
-int RegisterHotKey(void *hWnd, int id, unsigned modifiers, unsigned vk)
+/* The stand-in's own display connection, opened once, with the thread that waits for hotkeys. */
+static Display *openDisplay(void)
 {
     pthread_t thread;
-    int slot = -1;
-    if (!display) {
-        display = XOpenDisplay(NULL);
-        if (!display)
-            return 0;
+    if (!display && (display = XOpenDisplay(NULL))) {
         previousHandler = XSetErrorHandler(onError);
         pthread_create(&thread, NULL, waitForHotkeys, NULL);
     }
+    return display;
+}
+
+int RegisterHotKey(void *hWnd, int id, unsigned modifiers, unsigned vk)
+{
+    int slot = -1;
+    if (!openDisplay())
+        return 0;
     for (int i = 0; i < MAX_HOTKEYS && slot < 0; i++)
         if (!hotkeys[i].id)
             slot = i;

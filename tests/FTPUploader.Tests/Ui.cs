@@ -23,6 +23,7 @@ namespace FTPUploader.Tests
 
         protected UiTest()
         {
+            Dialogs = null;
             string dir = Path.Combine(Path.GetTempPath(), "ftpuploader-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             Environment.CurrentDirectory = dir;
@@ -122,11 +123,11 @@ namespace FTPUploader.Tests
         protected static List<string> Answer(Action act, params Action<Form>[] answers)
         {
             List<string> texts = Dialogs = new List<string>();
-            HashSet<Form> seen = new HashSet<Form>(Application.OpenForms.Cast<Form>());
+            HashSet<Form> seen = new HashSet<Form>(Forms());
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
             timer.Tick += delegate
             {
-                foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                foreach (Form form in Forms())
                 {
                     bool dialog = form.GetType().Namespace == "FTPUploader" || form.GetType().Name == "MessageBoxForm" || form.GetType().Name == "DialogForm";
                     if (!dialog || !form.Visible || !seen.Add(form))
@@ -149,13 +150,44 @@ namespace FTPUploader.Tests
             return texts;
         }
 
+        /// <summary>The open forms; the upload thread may open one meanwhile.</summary>
+        protected static Form[] Forms()
+        {
+            while (true)
+            {
+                try
+                {
+                    return Application.OpenForms.Cast<Form>().ToArray();
+                }
+                catch (InvalidOperationException)
+                {
+                }
+            }
+        }
+
+        /// <summary>
+        /// Whether the upload thread has ended with its balloon "Plik został wysłany" since this was
+        /// called, or had 3 s for it once asked. Tests wait for that before going on: Mono's Windows
+        /// Forms can deadlock when two threads open balloons at once.
+        /// </summary>
+        protected static Func<bool> BalloonSent()
+        {
+            HashSet<Form> before = new HashSet<Form>(Forms());
+            Stopwatch asked = null;
+            return () =>
+            {
+                asked = asked ?? Stopwatch.StartNew();
+                return asked.ElapsedMilliseconds > 3000 || Forms().Any(form => !before.Contains(form) && form.GetType().Name == "BalloonWindow" && Get<string>(form, "text") == "Plik został wysłany");
+            };
+        }
+
         /// <summary>Pumps messages until done holds; fails after 20 s.</summary>
         protected static void WaitFor(Func<bool> done)
         {
             Stopwatch watch = Stopwatch.StartNew();
             while (!done())
             {
-                Assert.True(watch.ElapsedMilliseconds < 20000, "timed out");
+                Assert.True(watch.ElapsedMilliseconds < 20000, "timed out; dialogs: " + string.Join(" | ", Dialogs ?? new List<string>()));
                 Application.DoEvents();
                 Thread.Sleep(20);
             }

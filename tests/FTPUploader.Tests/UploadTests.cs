@@ -24,14 +24,18 @@ namespace FTPUploader.Tests
             return client;
         }
 
-        /// <summary>Clicks "Wyślij" for path and waits until done holds; returns the messages shown.</summary>
-        static List<string> Upload(MainWindow window, string path, Func<bool> done)
+        /// <summary>
+        /// Clicks "Wyślij" for path and waits until done holds (given whether the balloon that ends
+        /// a sent upload has opened); returns the messages shown.
+        /// </summary>
+        static List<string> Upload(MainWindow window, string path, Func<Func<bool>, bool> done)
         {
             Get<TextBox>(window, "filePath").Text = path;
+            Func<bool> sent = BalloonSent();
             return Answer(() =>
             {
                 Call(window, "upload_Click");
-                WaitFor(done);
+                WaitFor(() => done(sent));
             });
         }
 
@@ -65,7 +69,7 @@ namespace FTPUploader.Tests
             string link = "http://files.a.test/x%23y_z.txt";
             TextBox lastLink = Get<TextBox>(window, "lastLink");
 
-            List<string> messages = Upload(window, Path.GetFullPath("x#y z.txt"), () => lastLink.Text == link && Get<Button>(window, "upload").Enabled);
+            List<string> messages = Upload(window, Path.GetFullPath("x#y z.txt"), sent => lastLink.Text == link && sent());
 
             Assert.Empty(messages);
             Assert.Equal(File.ReadAllBytes("x#y z.txt"), File.ReadAllBytes(OnServer("a", "x#y_z.txt")));
@@ -90,7 +94,7 @@ namespace FTPUploader.Tests
             {
                 File.WriteAllText("f" + i + ".txt", "plik " + i);
                 string link = "http://files.b.test/f" + i + ".txt";
-                Assert.Empty(Upload(window, Path.GetFullPath("f" + i + ".txt"), () => lastLink.Text == link && Get<Button>(window, "upload").Enabled));
+                Assert.Empty(Upload(window, Path.GetFullPath("f" + i + ".txt"), sent => lastLink.Text == link && sent()));
                 Assert.True(File.Exists(OnServer("b", "f" + i + ".txt")));
             }
             Assert.Empty(Directory.GetFiles(OnServer("a", "")));
@@ -104,12 +108,12 @@ namespace FTPUploader.Tests
             File.WriteAllText("f.txt", "plik");
             string path = Path.GetFullPath("f.txt");
 
-            Assert.Equal(new[] { "Podaj ścieżkę do pliku" }, Upload(window, "", () => true));
-            Assert.Equal(new[] { "Brak serwerów w bazie" }, Upload(window, path, () => Dialogs.Count == 1));
+            Assert.Equal(new[] { "Podaj ścieżkę do pliku" }, Upload(window, "", sent => true));
+            Assert.Equal(new[] { "Brak serwerów w bazie" }, Upload(window, path, sent => Dialogs.Count == 1));
             MainWindow.serverList.Add(NewServer("a", 0));
-            Assert.Equal(new[] { "Brak miejsca na serwerach" }, Upload(window, path, () => Dialogs.Count == 1 && upload.Enabled));
+            Assert.Equal(new[] { "Brak miejsca na serwerach" }, Upload(window, path, sent => Dialogs.Count == 1 && upload.Enabled));
             MainWindow.serverList[0].password = "zle";
-            Assert.StartsWith("530", Upload(window, path, () => Dialogs.Count == 1 && upload.Enabled).Single());
+            Assert.StartsWith("530", Upload(window, path, sent => Dialogs.Count == 1 && sent()).Single());
             Assert.True(Get<Button>(window, "chooseFile").Enabled && Get<TextBox>(window, "filePath").Enabled);
         }
 
