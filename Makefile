@@ -27,7 +27,7 @@ test: all
 	sleep 2; \
 	export DISPLAY=$(TEST_DISPLAY) FTP_ROOT=$(FTP_ROOT); \
 	timeout 300 dotnet test FTPUploader.sln --no-build $(TEST_ARGS) || \
-	{ pkill -f testhost.net48; timeout 300 dotnet test FTPUploader.sln --no-build $(TEST_ARGS); }; status=$$?; \
+	{ pkill -f 'testhost[.]net48'; timeout 300 dotnet test FTPUploader.sln --no-build $(TEST_ARGS); }; status=$$?; \
 	kill $$ftpd $$wm $$xvfb; exit $$status
 
 run: all
