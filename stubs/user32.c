@@ -172,7 +172,6 @@ static void *waitForHotkeys(void *unused)
     return NULL;
 }
 
-/* modifiers: MOD_ALT 1, MOD_CONTROL 2, MOD_SHIFT 4; vk: a letter's or digit's code is its ASCII capital. */
 /* The stand-in's own display connection, opened once, with the thread that waits for hotkeys. */
 static Display *openDisplay(void)
 {
@@ -184,6 +183,7 @@ static Display *openDisplay(void)
     return display;
 }
 
+/* modifiers: MOD_ALT 1, MOD_CONTROL 2, MOD_SHIFT 4; vk: a letter's or digit's code is its ASCII capital. */
 int RegisterHotKey(void *hWnd, int id, unsigned modifiers, unsigned vk)
 {
     int slot = -1;
