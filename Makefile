@@ -1,7 +1,6 @@
 # make: builds the stand-ins of stubs/ and the solution.
 # make test: builds, then runs the tests under their own Xvfb (openbox minimizes windows there)
-# with the FTP server of tests/ftpd.py. A failed run is run once more: Mono's Windows Forms is not
-# always steady with the upload thread's dialogs and balloons (a rare timeout).
+# with the FTP server of tests/ftpd.py.
 # make run: builds, then starts the program on $DISPLAY (data.fu is kept in this folder).
 TEST_DISPLAY ?= :97
 FTP_ROOT ?= /tmp/ftpuploader-ftp
@@ -25,9 +24,7 @@ test: all
 	sleep 1; DISPLAY=$(TEST_DISPLAY) openbox & wm=$$!; \
 	/usr/bin/python3 tests/ftpd.py $(FTP_ROOT) 2>/dev/null & ftpd=$$!; \
 	sleep 2; \
-	export DISPLAY=$(TEST_DISPLAY) FTP_ROOT=$(FTP_ROOT); \
-	timeout 300 dotnet test FTPUploader.sln --no-build $(TEST_ARGS) || \
-	{ pkill -f 'testhost[.]net48'; timeout 300 dotnet test FTPUploader.sln --no-build $(TEST_ARGS); }; status=$$?; \
+	DISPLAY=$(TEST_DISPLAY) FTP_ROOT=$(FTP_ROOT) dotnet test FTPUploader.sln --no-build; status=$$?; \
 	kill $$ftpd $$wm $$xvfb; exit $$status
 
 run: all

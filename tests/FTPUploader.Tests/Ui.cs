@@ -40,16 +40,16 @@ namespace FTPUploader.Tests
             End();
         }
 
-        /// <summary>What a restart does: the old window's hotkeys go with it.</summary>
+        /// <summary>
+        /// What a restart does: the old window's hotkeys go with it, also when a test turned
+        /// useHotkeys off without unregistering them (a kept grab would answer a later key too).
+        /// </summary>
         protected static void End()
         {
             if (MainWindow.ptr == null)
                 return;
-            if (MainWindow.useHotkeys)
-            {
-                MainWindow.HKeys.UnregisterHotKey(MainWindow.id1);
-                MainWindow.HKeys.UnregisterHotKey(MainWindow.id2);
-            }
+            MainWindow.HKeys.UnregisterHotKey(MainWindow.id1);
+            MainWindow.HKeys.UnregisterHotKey(MainWindow.id2);
             MainWindow.ptr.Dispose();
             MainWindow.ptr = null;
         }
