@@ -5,6 +5,8 @@
  */
 #include <X11/Xlib.h>
 #include <X11/keysym.h>
+#include <dirent.h>
+#include <fcntl.h>
 #include <pthread.h>
 #include <poll.h>
 #include <stdint.h>
@@ -36,6 +38,20 @@ static Window clipboardOwner(void)
     return owner;
 }
 
+/* xclip stays in the background while it holds the selection: it must not keep this process's
+ * files and sockets (an FTP connection) open, so they are closed on exec. */
+static void closeOnExec(void)
+{
+    DIR *fds = opendir("/proc/self/fd");
+    struct dirent *entry;
+    if (!fds)
+        return;
+    while ((entry = readdir(fds)))
+        if (atoi(entry->d_name) > 2)
+            fcntl(atoi(entry->d_name), F_SETFD, FD_CLOEXEC);
+    closedir(fds);
+}
+
 /* hMem holds NUL-terminated UTF-16 text; xclip is handed it as UTF-8. */
 void *SetClipboardData(unsigned format, void *hMem)
 {
@@ -46,6 +62,7 @@ void *SetClipboardData(unsigned format, void *hMem)
         return NULL;
     if (openDisplay())
         before = clipboardOwner();
+    closeOnExec();
     xclip = popen("xclip -selection clipboard -i >/dev/null 2>&1", "w");
     if (!xclip)
         return NULL;

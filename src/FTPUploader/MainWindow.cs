@@ -464,22 +464,28 @@ namespace FTPUploader
 		/// </summary>
 		private void Upload(){
 			if(serverList.Count < 1){
-				MessageBox.Show("Brak serwerów w bazie");
+				Invoke((MethodInvoker)delegate{ MessageBox.Show("Brak serwerów w bazie"); });
 				return;
 			}
-			upload.Enabled = false;
-			chooseFile.Enabled = false;
-			filePath.Enabled = false;
 			Random rand = new Random();
 			Int32 server = rand.Next(serverList.Count);
-			tray.Text = "Wysyłanie...";
-			tray.ShowBalloonTip(2,"FTPUplaoder", "Wysyłanie",ToolTipIcon.Info);
+			string path = null;
+			// The form's controls and the tray belong to the UI thread, so they are used through Invoke.
+			Invoke((MethodInvoker)delegate{
+				upload.Enabled = false;
+				chooseFile.Enabled = false;
+				filePath.Enabled = false;
+				path = filePath.Text;
+				tray.Text = "Wysyłanie...";
+				tray.ShowBalloonTip(2,"FTPUplaoder", "Wysyłanie",ToolTipIcon.Info);
+			});
 			FtpClient ftpClient = new FtpClient();
+			FileStream stream = null;
 			try	{
 				ftpClient.PassiveMode = true;
 				ftpClient.Connect(-1, serverList[server].serverAdress, 21);
 				ftpClient.Login(-1, serverList[server].login, serverList[server].password);
-				FileStream stream = File.OpenRead(filePath.Text);
+				stream = File.OpenRead(path);
 				// With dontCheckCap set, the capacity stays at Int64.MaxValue, so the size check
 				// always passes.
 				long capicity = Int64.MaxValue;
@@ -496,6 +502,7 @@ namespace FTPUploader
 					Boolean ok = false;
 					for(Int32 i = 0; i < serverList.Count; ++i){
 						capicity = Int64.MaxValue;
+						ftpClient.Dispose();
 						ftpClient = new FtpClient();
 						ftpClient.PassiveMode = true;
 						ftpClient.Connect(-1, serverList[i].serverAdress, 21);
@@ -514,10 +521,12 @@ namespace FTPUploader
 					}
 					if(!ok)
 					{
-						MessageBox.Show("Brak miejsca na serwerach");
-						chooseFile.Enabled = true;
-						upload.Enabled = true;
-						filePath.Enabled = true;
+						Invoke((MethodInvoker)delegate{
+							MessageBox.Show("Brak miejsca na serwerach");
+							chooseFile.Enabled = true;
+							upload.Enabled = true;
+							filePath.Enabled = true;
+						});
 						return;
 					}
 				}
@@ -526,35 +535,44 @@ namespace FTPUploader
 				stream.Close();
 				// The remote name is the file's own name, with spaces replaced by underscores. For
 				// example, /home/a/my file.txt becomes my_file.txt.
-				string name = Path.GetFileName(filePath.Text);
+				string name = Path.GetFileName(path);
 				char[] chars = name.ToCharArray();
 				for(int i=0; i < chars.Length; i++) {
 					if(chars[i] == ' ') chars[i] = '_';
 				}
 				name = new string(chars);
 				ftpClient.PutFile(-1, name , data);
-				lastLink.Text = "http://" + serverList[server].serverName + "/" + StringToURL(name);
-				LinkClass l =new LinkClass();
-				l.link = lastLink.Text;
-				l.date = DateTime.Now.ToString();
-				linkList.Add(l);
-				// Keeps at most the 20 newest links by dropping the oldest entry.
-				if(linkList.Count > 20)
-				{
-					linkList.RemoveAt(0);
-				}
-				SaveAll();
+				Invoke((MethodInvoker)delegate{
+					lastLink.Text = "http://" + serverList[server].serverName + "/" + StringToURL(name);
+					LinkClass l =new LinkClass();
+					l.link = lastLink.Text;
+					l.date = DateTime.Now.ToString();
+					linkList.Add(l);
+					// Keeps at most the 20 newest links by dropping the oldest entry.
+					if(linkList.Count > 20)
+					{
+						linkList.RemoveAt(0);
+					}
+					SaveAll();
+					ClipboardSetText(lastLink.Text);
+					SystemSounds.Exclamation.Play();
+					tray.ShowBalloonTip(2,"FTPUplaoder", "Plik został wysłany",ToolTipIcon.Info);
+				});
 			}
 			catch(Exception ex){
-				MessageBox.Show(ex.Message);
+				Invoke((MethodInvoker)delegate{ MessageBox.Show(ex.Message); });
 			}
-			tray.Text = "FTPUploader";
-			chooseFile.Enabled = true;
-			upload.Enabled = true;
-			filePath.Enabled = true;
-			ClipboardSetText(lastLink.Text);
-			SystemSounds.Exclamation.Play();
-			tray.ShowBalloonTip(2,"FTPUplaoder", "Plik został wysłany",ToolTipIcon.Info);
+			finally{
+				if(stream != null)
+					stream.Close();
+				ftpClient.Dispose();
+			}
+			Invoke((MethodInvoker)delegate{
+				tray.Text = "FTPUploader";
+				chooseFile.Enabled = true;
+				upload.Enabled = true;
+				filePath.Enabled = true;
+			});
 		}
 	 
 		/// <summary>

@@ -35,6 +35,10 @@ namespace FTPUploader
             {
                 MessageBox.Show("Podane dane serwera są nieprawidłowe lub serwer nie odpowiada.\n\n" + e.Message, "FTPUploader");
             }
+            finally
+            {
+                ftpClient.Dispose();
+            }
 
             return text;
         }

@@ -36,7 +36,7 @@ namespace FTPUploader.Tests
         [Fact]
         public void CtrlAltSUploadsTheOneCopiedFile()
         {
-            MainWindow window = new MainWindow();
+            MainWindow window = Started();
             MainWindow.serverList.Add(NewServer("a", 100));
             File.WriteAllText("s p.txt", "skrót");
             CopyToClipboard("file://" + Path.GetFullPath("s%20p.txt") + "\n", "text/uri-list");

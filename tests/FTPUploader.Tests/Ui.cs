@@ -33,6 +33,8 @@ namespace FTPUploader.Tests
                 Directory.CreateDirectory(Path.Combine(FtpRoot, user));
             }
             MainWindow.ptr = null;
+            // As .NET does under a debugger: a control used off the thread that made it throws.
+            Control.CheckForIllegalCrossThreadCalls = true;
         }
 
         public void Dispose()
@@ -81,6 +83,17 @@ namespace FTPUploader.Tests
             timer.Dispose();
             if (error != null)
                 ExceptionDispatchInfo.Capture(error).Throw();
+        }
+
+        /// <summary>
+        /// A new MainWindow with its handle made, as Application.Run in Program makes it before the
+        /// first click or hotkey (the upload thread calls back through Invoke); still in the tray.
+        /// </summary>
+        protected static MainWindow Started()
+        {
+            MainWindow window = new MainWindow();
+            _ = window.Handle;
+            return window;
         }
 
         protected static Server NewServer(string user, double capicity, bool dontCheckCap = false)
@@ -167,8 +180,8 @@ namespace FTPUploader.Tests
 
         /// <summary>
         /// Whether the upload thread has ended with its balloon "Plik został wysłany" since this was
-        /// called, or had 3 s for it once asked. Tests wait for that before going on: Mono's Windows
-        /// Forms can deadlock when two threads open balloons at once.
+        /// called, or had 3 s for it once asked (a failed upload opens none). Tests wait for that
+        /// before going on, so that one upload has ended before the next step.
         /// </summary>
         protected static Func<bool> BalloonSent()
         {

@@ -15,6 +15,12 @@ namespace FTPUploader.Tests
             return Path.Combine(FtpRoot, user, name);
         }
 
+        // Open control connections to the FTP server, of any process here (/proc/net/tcp: remote port 21, ESTABLISHED).
+        static int FtpConnections()
+        {
+            return File.ReadAllLines("/proc/net/tcp").Skip(1).Select(line => line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)).Count(f => f[2].EndsWith(":0015") && f[3] == "01");
+        }
+
         static FtpClient LoggedIn(string user, string password)
         {
             FtpClient client = new FtpClient();
@@ -61,7 +67,7 @@ namespace FTPUploader.Tests
         [Fact]
         public void UploadStoresTheFileAndKeepsTheNewest20Links()
         {
-            MainWindow window = new MainWindow();
+            MainWindow window = Started();
             MainWindow.serverList.Add(NewServer("a", 100));
             for (int i = 0; i < 20; i++)
                 MainWindow.linkList.Add(new LinkClass { link = "http://old/" + i });
@@ -84,7 +90,7 @@ namespace FTPUploader.Tests
         [Fact]
         public void UploadFallsBackToAServerWithRoom()
         {
-            MainWindow window = new MainWindow();
+            MainWindow window = Started();
             MainWindow.serverList.Add(NewServer("a", 0));
             MainWindow.serverList.Add(NewServer("b", 100));
             TextBox lastLink = Get<TextBox>(window, "lastLink");
@@ -103,7 +109,7 @@ namespace FTPUploader.Tests
         [Fact]
         public void UploadErrorsSayWhatIsWrongAndGiveTheButtonsBack()
         {
-            MainWindow window = new MainWindow();
+            MainWindow window = Started();
             Button upload = Get<Button>(window, "upload");
             File.WriteAllText("f.txt", "plik");
             string path = Path.GetFullPath("f.txt");
@@ -113,8 +119,10 @@ namespace FTPUploader.Tests
             MainWindow.serverList.Add(NewServer("a", 0));
             Assert.Equal(new[] { "Brak miejsca na serwerach" }, Upload(window, path, sent => Dialogs.Count == 1 && upload.Enabled));
             MainWindow.serverList[0].password = "zle";
-            Assert.StartsWith("530", Upload(window, path, sent => Dialogs.Count == 1 && sent()).Single());
+            Get<TextBox>(window, "lastLink").Text = "http://files.a.test/stary.txt";
+            Assert.StartsWith("530", Upload(window, path, sent => Dialogs.Count == 1 && upload.Enabled && sent()).Single());
             Assert.True(Get<Button>(window, "chooseFile").Enabled && Get<TextBox>(window, "filePath").Enabled);
+            Assert.NotEqual("http://files.a.test/stary.txt", Clipboard());
         }
 
         [Fact]
@@ -127,6 +135,7 @@ namespace FTPUploader.Tests
             ServersBase serversBase = new ServersBase();
             Server wrong = NewServer("a", 3);
             wrong.password = "zle";
+            int connections = FtpConnections();
 
             Assert.Equal("1 MB /3 MB [50%]", serversBase.GetServerCapicity(NewServer("a", 3)));
             Assert.Equal("Nie sprawdzono", serversBase.GetServerCapicity(NewServer("a", 3, true)));
@@ -134,6 +143,7 @@ namespace FTPUploader.Tests
             List<string> messages = Answer(() => text = serversBase.GetServerCapicity(wrong));
             Assert.StartsWith("Podane dane serwera są nieprawidłowe lub serwer nie odpowiada.", messages.Single());
             Assert.Equal("", text);
+            Assert.True(FtpConnections() <= connections, "a control connection was left open");
         }
     }
 }

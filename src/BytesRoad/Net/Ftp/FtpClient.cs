@@ -122,8 +122,9 @@ namespace BytesRoad.Net.Ftp
 	/// <summary>
 	/// FTP client over one control connection. Data connections are passive (PASV). Each
 	/// timeout is in milliseconds, -1 for none. A refused command throws with the server's reply.
+	/// Dispose closes the control connection.
 	/// </summary>
-	public class FtpClient {
+	public class FtpClient : IDisposable {
 		// perms, links, owner, group, size, month, day, time or year, name (may hold spaces)
 		private static readonly Regex listLine = new Regex(@"^([-dlcbps])\S*\s+\d+\s+\S+\s+\S+\s+(\d+)\s+\S+\s+\S+\s+\S+\s(.+)$");
 		private bool _passiveMode;
@@ -178,6 +179,11 @@ namespace BytesRoad.Net.Ftp
 			stream.Close();
 			dataConnection.Close();
 			Expect(ReadResponse(), 2);
+		}
+
+		public void Dispose(){
+			if(_control != null)
+				_control.Close();
 		}
 
 		private static TcpClient OpenSocket(int timeout, string host, int port){
