@@ -41,7 +41,7 @@ namespace FTPUploader
 		private System.Windows.Forms.ToolStripMenuItem bazaSerwerówToolStripMenuItem1;
 		private System.Windows.Forms.ToolStripMenuItem bazaLinkówToolStripMenuItem;
 		private System.Windows.Forms.ToolStripSeparator toolStripSeparator4;
-		private System.Windows.Forms.ToolStripMenuItem zamknijToolStripMenuItem1;
+		private System.Windows.Forms.ToolStripMenuItem pomocToolStripMenuItem1;
 		private System.Windows.Forms.ToolStripMenuItem zamknijToolStripMenuItem2;
 		public static MainWindow ptr;
 		public static List<Server> serverList;
@@ -175,7 +175,7 @@ namespace FTPUploader
 			this.bazaSerwerówToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
 			this.bazaLinkówToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.toolStripSeparator4 = new System.Windows.Forms.ToolStripSeparator();
-			this.zamknijToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
+			this.pomocToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
 			this.zamknijToolStripMenuItem2 = new System.Windows.Forms.ToolStripMenuItem();
 			this.menuStrip1.SuspendLayout();
 			this.trayContext.SuspendLayout();
@@ -322,7 +322,7 @@ namespace FTPUploader
 				this.bazaSerwerówToolStripMenuItem1,
 				this.bazaLinkówToolStripMenuItem,
 				this.toolStripSeparator4,
-				this.zamknijToolStripMenuItem1,
+				this.pomocToolStripMenuItem1,
 				this.zamknijToolStripMenuItem2});
 			this.trayContext.Name = "trayContext";
 			this.trayContext.Size = new System.Drawing.Size(152, 154);
@@ -371,12 +371,12 @@ namespace FTPUploader
 			this.toolStripSeparator4.Name = "toolStripSeparator4";
 			this.toolStripSeparator4.Size = new System.Drawing.Size(148, 6);
 			// 
-			// zamknijToolStripMenuItem1
+			// pomocToolStripMenuItem1
 			// 
-			this.zamknijToolStripMenuItem1.Name = "zamknijToolStripMenuItem1";
-			this.zamknijToolStripMenuItem1.Size = new System.Drawing.Size(151, 22);
-			this.zamknijToolStripMenuItem1.Text = "Pomoc";
-			this.zamknijToolStripMenuItem1.Click += new System.EventHandler(this.PomocToolStripMenuItemClick);
+			this.pomocToolStripMenuItem1.Name = "pomocToolStripMenuItem1";
+			this.pomocToolStripMenuItem1.Size = new System.Drawing.Size(151, 22);
+			this.pomocToolStripMenuItem1.Text = "Pomoc";
+			this.pomocToolStripMenuItem1.Click += new System.EventHandler(this.PomocToolStripMenuItemClick);
 			// 
 			// zamknijToolStripMenuItem2
 			// 

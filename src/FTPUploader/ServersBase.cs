@@ -24,12 +24,12 @@ namespace FTPUploader
                 ftpClient.Connect(-1, server.serverAdress, 21);
                 ftpClient.Login(-1, server.login, server.password);
 
-                long tenBytes = CalcUsedSpace("/", ftpClient);
+                long usedBytes = CalcUsedSpace("/", ftpClient);
 
-                double tenMb = tenBytes / 1048576.0;
-                double percentage = (tenMb / server.capicity) * 100;
+                double usedMb = usedBytes / 1048576.0;
+                double percentage = (usedMb / server.capicity) * 100;
 
-                text = text + (int)tenMb + " MB /" + server.capicity + " MB [" + (int)percentage + "%]";
+                text = text + (int)usedMb + " MB /" + server.capicity + " MB [" + (int)percentage + "%]";
             }
             catch (Exception e)
             {

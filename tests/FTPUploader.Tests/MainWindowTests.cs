@@ -53,7 +53,7 @@ namespace FTPUploader.Tests
 
         [Theory]
         [InlineData("pomocToolStripMenuItem")]
-        [InlineData("zamknijToolStripMenuItem1")]
+        [InlineData("pomocToolStripMenuItem1")]
         public void AboutBoxOpensFromMenuAndTray(string item)
         {
             MainWindow window = new MainWindow();
