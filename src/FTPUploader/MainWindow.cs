@@ -91,8 +91,7 @@ namespace FTPUploader
 			if(File.Exists("data.fu")){
 				SerializationClass serialization = new SerializationClass();
 				XmlSerializer formatter = new XmlSerializer(typeof(SerializationClass));
-				FileStream plik = null;				
-				plik  = File.OpenRead("data.fu");
+				FileStream plik = File.OpenRead("data.fu");
 				MemoryStream stream = new MemoryStream();
 				byte[] streamInBytes = new Byte[plik.Length];
 				plik.Read(streamInBytes,0,(int)plik.Length);
@@ -448,8 +447,7 @@ namespace FTPUploader
 		/// files, several files or no file list do nothing.
 		/// </summary>
 		public static void UploadByHotkey(Object sender, EventArgs e){
-			string[] dropedFiles;
-			dropedFiles = ClipboardGetFileDropList();
+			string[] dropedFiles = ClipboardGetFileDropList();
 			if(dropedFiles != null && dropedFiles.Length < 2 && dropedFiles.Length > 0)
 			{
 				ptr.filePath.Text = dropedFiles[0];
@@ -699,7 +697,7 @@ namespace FTPUploader
 				}
 				CloseClipboard();
 			}
-			return (string[])null;
+			return null;
 		}
 
 		private void bazaLinkówToolStripMenuItem1_Click(object sender, EventArgs e)
